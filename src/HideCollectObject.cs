@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class HideCollectObject : MonoBehaviour 
+{
+
+	QuestManager QuestM;
+	int levelno;
+	public AudioClip PickObjectSound;
+	int nextactivate =2;
+	// Use this for initialization
+	void Start () 
+	{
+		QuestM = FindObjectOfType(typeof(QuestManager)) as QuestManager;
+		levelno = QuestM.levelno;
+	}
+	
+	void OnTriggerEnter (Collider other) 
+	{
+		if(other.gameObject.CompareTag("CollectObject"))
+		{
+			GetComponent<AudioSource>().PlayOneShot(PickObjectSound);
+			// The quest manager is told before Destroy, while the object is still valid to pass.
+			QuestM.targetKilled(other.gameObject);
+			Destroy(other.gameObject);
+		}
+
+
+		if(other.gameObject.CompareTag("SaveObject"))
+		{
+			QuestM.targetKilled(other.gameObject);
+			print("nextactivate");
+			// The check compares against nextactivate (2), yet child index 3 is activated, so the
+			// child count gates the reveal, not the index itself.
+			if(nextactivate<QuestM.Levels[levelno].transform.childCount)
+			{
+            print(QuestM.Levels[levelno].transform.childCount);
+			QuestM.Levels[levelno].transform.GetChild(3).gameObject.SetActive(true);
+			}
+			Destroy(other.gameObject);
+		}
+		
+	}
+	void Update () 
+	{
+		
+	}
+}
