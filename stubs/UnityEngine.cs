@@ -26,7 +26,7 @@ namespace UnityEngine
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag, activeSelf = source.activeSelf };
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            foreach (var c in source.components.Where(c => !(c is Transform))) c.CopyTo(copy);
+            foreach (var c in source.components.Where(c => !(c is Transform))) ((Component)c.MemberwiseClone()).AttachTo(copy);
             return copy;
         }
     }
@@ -50,7 +50,7 @@ namespace UnityEngine
         public bool CompareTag(string t) => tag == t;
         public void SetActive(bool value) => activeSelf = value;
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public T AddComponent<T>() where T : Component, new() => (T)new T().CopyTo(this);
+        public T AddComponent<T>() where T : Component, new() => (T)new T().AttachTo(this);
 
         public void SendMessage(string methodName, object value)
         {
@@ -65,13 +65,12 @@ namespace UnityEngine
         internal override bool Dead => dead || gameObject.Dead;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        internal Component CopyTo(GameObject owner)
+        internal Component AttachTo(GameObject owner)
         {
-            var c = (Component)MemberwiseClone();
-            c.gameObject = owner;
-            if (c is MonoBehaviour s) s.started = false;
-            owner.components.Add(c);
-            return c;
+            gameObject = owner;
+            if (this is MonoBehaviour s) s.started = false;
+            owner.components.Add(this);
+            return this;
         }
     }
 
