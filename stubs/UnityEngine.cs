@@ -86,11 +86,8 @@ namespace UnityEngine
         public static void print(object message) => Console.WriteLine(message);
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
-        internal void Call(string methodName, params object[] args)
-        {
-            started |= methodName == "Start";
+        internal void Call(string methodName, params object[] args) =>
             GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)?.Invoke(this, args);
-        }
     }
 
     public class Transform : Component
@@ -191,7 +188,11 @@ namespace UnityEngine
         {
             Time.deltaTime = seconds;
             Time.time += seconds;
-            foreach (var s in Scripts().Where(s => !s.started)) s.Call("Start");
+            foreach (var s in Scripts().Where(s => !s.started))
+            {
+                s.started = true;
+                s.Call("Start");
+            }
             foreach (var s in Scripts()) s.Call("Update");
             foreach (var i in invokes.Where(i => i.due <= Time.time).ToList())
             {
