@@ -27,7 +27,7 @@ flight.stop();
 Engine.Frame(0.1f);
 Show("Stopped");
 flight.dows();
-for (int i = 0; i < 10 && flight.Flying; i++) Engine.Frame(0.1f);
+for (int i = 0; i < 10 && flight.Flying; i++) Engine.Frame(0.5f);
 Show("Descended and landed by itself");
 
 Level.Touch(level.Goal, level.Bike);

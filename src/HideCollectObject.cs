@@ -31,9 +31,7 @@ public class HideCollectObject : MonoBehaviour
 		{
 			QuestM.targetKilled(other.gameObject);
 			print("nextactivate");
-			// The check compares against nextactivate (2), yet child index 3 is activated, so the
-			// child count gates the reveal, not the index itself.
-			if(nextactivate<QuestM.Levels[levelno].transform.childCount)
+			if(nextactivate+1<QuestM.Levels[levelno].transform.childCount)
 			{
             print(QuestM.Levels[levelno].transform.childCount);
 			QuestM.Levels[levelno].transform.GetChild(3).gameObject.SetActive(true);

@@ -40,14 +40,12 @@ public class flying : MonoBehaviour
     {
         if(up)
         {
-            // Move is given a whole unit vector every frame, so the climb speed depends on frame
-            // rate rather than elapsed time.
-            Questmanager.GetComponent<dogsactive>().getActivePlayer().GetComponent<CharacterController>().Move(Vector3.up);
+            Questmanager.GetComponent<dogsactive>().getActivePlayer().GetComponent<CharacterController>().Move(Vector3.up * Time.deltaTime);
         }
         
         if (down)
         {
-             Questmanager.GetComponent<dogsactive>().getActivePlayer().GetComponent<CharacterController>().Move(Vector3.down);
+             Questmanager.GetComponent<dogsactive>().getActivePlayer().GetComponent<CharacterController>().Move(Vector3.down * Time.deltaTime);
         }
 
        // Landing ends flight only while flying_status is set, so the grounded check does nothing

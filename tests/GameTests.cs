@@ -86,13 +86,14 @@ public class GameTests
     }
 
     [Fact]
-    public void SavingOnALevelOfTwoChildrenShowsNothing()
+    public void SavingOnALevelOfThreeChildrenShowsNothingAndStillDestroysIt()
     {
         var fourth = level.Root.transform.GetChild(3);
         fourth.parent = null;
-        level.Root.transform.GetChild(2).parent = null;
-        Level.Touch(level.Player, Level.Thing("SaveObject"));
-        Assert.False(fourth.gameObject.activeSelf);
+        var pup = Level.Thing("SaveObject");
+        Level.Touch(level.Player, pup);
+        Engine.Frame(0.1f);
+        Assert.False(fourth.gameObject.activeSelf || pup);
     }
 
     [Fact]
@@ -111,14 +112,14 @@ public class GameTests
         Assert.Equal((1, 0, 1), (animator.GetLayerWeight(1), motor.movement.gravity, Height()));
         flight.ups();
         Engine.Frame(0.1f);
-        Engine.Frame(0.1f);
-        Assert.Equal(3, Height());
+        Engine.Frame(0.3f);
+        Assert.Equal(1.4, Height(), 4);
         flight.stop();
         Engine.Frame(0.1f);
-        Assert.Equal(3, Height());
+        Assert.Equal(1.4, Height(), 4);
 
         flight.dows();
-        for (int i = 0; i < 3; i++) Engine.Frame(0.1f);
+        for (int i = 0; i < 3; i++) Engine.Frame(0.5f);
         Assert.False(flight.Flying || flight.btn_flyout.gameObject.activeSelf || flight.btn_up.activeSelf);
         Assert.True(flight.btn_flyin.gameObject.activeSelf && motor.enabled);
         Assert.Equal((0, 30, 0), (animator.GetLayerWeight(1), motor.movement.gravity, Height()));
