@@ -217,5 +217,3 @@ namespace UnityEngine.UI
 {
     public class Image : Behaviour { }
 }
-
-namespace UnityEngine.SceneManagement { }
